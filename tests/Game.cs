@@ -12,6 +12,9 @@ public static class Game
     public static string start(string _scene = "PlayScene")
     {
         EngineHost.setPersistentDataPath(Path.Combine(Path.GetTempPath(), "plate-tests", Guid.NewGuid().ToString("N")));
+        EngineHost.setScreen(640, 960);
+        EngineHost.releaseMouse();
+        Global.m_CurrentGameState = Constants.GameState.PLAYING;
         return restart(_scene);
     }
 
@@ -59,6 +62,11 @@ public static class Game
     public static int flying(GameObject[] _pool)
     {
         return _pool.Count(o => o.activeSelf);
+    }
+
+    public static Constants.GameState state()
+    {
+        return Global.m_CurrentGameState;
     }
 
     public static GameObject find(string _name)
