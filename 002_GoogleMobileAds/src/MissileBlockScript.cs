@@ -98,6 +98,7 @@ public class MissileBlockScript : MonoBehaviour
 				sc.m_Status = 1;
 				Global.m_MissileBlock[i].SetActive(true);
 				sc.m_VanishFlag = _vanishFlag;
+				Global.m_MissileBlock[i].tag = _missileType == ShootBlockScript.MissileType.PLAYER ? "MyMissileBlock" : "MissileBlock";
 				Global.m_MissileBlock[i].transform.position = new Vector3(_posX, _posY, 0.0f);
 				Global.m_MissileBlock[i].GetComponent<Rigidbody2D>().velocity = new Vector3(_speed*Mathf.Cos(_th*Mathf.Deg2Rad), _speed*Mathf.Sin(_th*Mathf.Deg2Rad), 0.0f);
 				Global.m_MissileBlock[i].transform.localScale = new Vector3(_size*_length, _size, 1.0f);

@@ -25,5 +25,8 @@ public class StartConfirmPanelScript : MonoBehaviour
     }
     public void pushSelectLevelButton()
     {
+        SelectLevelPanelScript.m_LevelNum = Global.m_LevelNum;
+        GameControllerScript.loadLevel(Global.m_LevelNum, 1);
+        GameControllerScript.setCurrentGameState(Constants.GameState.SELECT_LEVEL);
     }
 }
