@@ -39,4 +39,29 @@ public class SaveDataTests
         Assert.Equal(0, Global.m_LevelNum);
         Assert.Equal(1, Global.m_SoundFlag);
     }
+
+    [Fact]
+    public void missingShortOrOddSaveDataFallsBack()
+    {
+        // No files at all: the defaults.
+        Game.start();
+        Assert.Equal(0, Global.m_LevelNum);
+        Assert.Equal(1, Global.m_SoundFlag);
+        Assert.Equal(0, Global.m_CouldPlayLevelNumMax);
+        Assert.DoesNotContain(1, Global.m_ClearFlag);
+
+        // Fewer than 100 clear flags: all of them come from the fallback.
+        Global.m_ClearFlag[0] = 1;
+        write(Global.m_ClearFlagFileName, "1,1,1");
+        write(Global.m_LevelNumFileName, "three");
+        Game.restart();
+        Assert.DoesNotContain(1, Global.m_ClearFlag);
+        Assert.Equal(0, Global.m_LevelNum);
+
+        // A flag other than 0 or 1 reads as 0.
+        write(Global.m_ClearFlagFileName, "2,1" + string.Concat(System.Linq.Enumerable.Repeat(",0", 98)));
+        Game.restart();
+        Assert.Equal(0, Global.m_ClearFlag[0]);
+        Assert.Equal(1, Global.m_ClearFlag[1]);
+    }
 }
