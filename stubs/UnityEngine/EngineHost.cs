@@ -124,7 +124,7 @@ namespace UnityEngine
 
         private static MonoBehaviour[] scripts()
         {
-            return world.SelectMany(go => go.GetComponents<MonoBehaviour>()).ToArray();
+            return world.Where(go => go.activeInHierarchy).SelectMany(go => go.GetComponents<MonoBehaviour>()).ToArray();
         }
 
         private static void callAll(string _methodName)
