@@ -69,6 +69,7 @@ namespace Player
                 {
                     return "no active script has " + words[1] + "\n" + m_Usage;
                 }
+                EngineHost.runFrame();
             }
             else if ((command == "press" || command == "move" || command == "screen") && words.Length == 3 && number(words[1], out x) && number(words[2], out y))
             {
@@ -158,11 +159,16 @@ namespace Player
             return s.ToString();
         }
 
-        // Found by name, or else by tag; active objects first.
+        // Found by name, or else by tag; among the active objects first.
         public static GameObject find(string _name, bool _activeOnly)
         {
-            IEnumerable<GameObject> all = EngineHost.world.Where(o => !_activeOnly || o.activeInHierarchy).OrderBy(o => !o.activeInHierarchy);
-            return all.FirstOrDefault(o => o.name == _name) ?? all.FirstOrDefault(o => o.tag == _name);
+            GameObject found = match(EngineHost.world.Where(o => o.activeInHierarchy), _name);
+            return found != null || _activeOnly ? found : match(EngineHost.world, _name);
+        }
+
+        private static GameObject match(IEnumerable<GameObject> _objects, string _name)
+        {
+            return _objects.FirstOrDefault(o => o.name == _name) ?? _objects.FirstOrDefault(o => o.tag == _name);
         }
 
         // A button: calls that public method on the active scripts that have it.

@@ -15,7 +15,7 @@ public class MenuTests
     {
         Game.start();
         SelectLevelPanelScript.m_LevelNum = 0;
-        Global.m_LevelNum = 3;
+        GameControllerScript.loadLevel(3, 0);
         GameControllerScript.setCurrentGameState(Constants.GameState.START_CONFIRM);
         Assert.Equal(new[] { "--StartConfirmPanel--" }, Game.panels());
         Game.run("tap pushSelectLevelButton");
