@@ -53,10 +53,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         public int layer;
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         public GameObject(string _name)
         {
             name = _name;
@@ -179,7 +175,6 @@ namespace UnityEngine
 
         public GameObject gameObject { get { return m_GameObject; } }
         public Transform transform { get { return m_GameObject.transform; } }
-        public string tag { get { return m_GameObject.tag; } set { m_GameObject.tag = value; } }
 
         public T GetComponent<T>()
         {
@@ -246,7 +241,7 @@ namespace UnityEngine
         public Vector3 position;
         public Vector3 localScale = new Vector3(1f, 1f, 1f);
         public Quaternion rotation;
-        public Transform parent { get; private set; }
+        internal Transform parent { get; private set; }
 
         public Quaternion localRotation
         {
