@@ -98,7 +98,7 @@ namespace Player
                 GameObject b = find(words[2], true);
                 if (a == null || b == null || (command == "trigger" && b.GetComponent<Collider2D>() == null))
                 {
-                    return "no active object " + (a == null ? words[1] : words[2]) + (b != null ? " with a collider" : "") + "\n" + m_Usage;
+                    return "no active object " + (a == null ? words[1] : words[2]) + (a != null && b != null ? " with a collider" : "") + "\n" + m_Usage;
                 }
                 if (command == "hit")
                 {
