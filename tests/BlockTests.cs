@@ -219,6 +219,9 @@ public class BlockTests
         float th = empty.rotation.eulerAngles.z;
         Game.run("wait 1");
         Assert.Equal(th + 90f, empty.rotation.eulerAngles.z, 2);
+        // It turns by game time, so it stands still while the game is paused.
+        Game.run("pause", "wait 1");
+        Assert.Equal(th + 90f, empty.rotation.eulerAngles.z, 2);
     }
 
     [Fact]

@@ -704,13 +704,14 @@ public class GameControllerScript : MonoBehaviour
         try
         {
             //ファイル（外部ストレージ）を開く
-            FileStream file = new FileStream(path, FileMode.Open, FileAccess.Read);
-            String saveData = string.Empty;
-            BinaryFormatter bf = new BinaryFormatter();
-            bf.Binder = new StringOnlyBinder();
-            saveData = bf.Deserialize(file) as String;
-            Global.m_LevelNum = int.Parse(saveData);
-            file.Close();
+            using (FileStream file = new FileStream(path, FileMode.Open, FileAccess.Read))
+            {
+                String saveData = string.Empty;
+                BinaryFormatter bf = new BinaryFormatter();
+                bf.Binder = new StringOnlyBinder();
+                saveData = bf.Deserialize(file) as String;
+                Global.m_LevelNum = int.Parse(saveData);
+            }
         }
         catch (Exception ex)
         {
@@ -723,13 +724,14 @@ public class GameControllerScript : MonoBehaviour
         try
         {
             //ファイル（外部ストレージ）を開く
-            FileStream file = new FileStream(path2, FileMode.Open, FileAccess.Read);
-            String saveData = string.Empty;
-            BinaryFormatter bf = new BinaryFormatter();
-            bf.Binder = new StringOnlyBinder();
-            saveData = bf.Deserialize(file) as String;
-            Global.m_SoundFlag = int.Parse(saveData);
-            file.Close();
+            using (FileStream file = new FileStream(path2, FileMode.Open, FileAccess.Read))
+            {
+                String saveData = string.Empty;
+                BinaryFormatter bf = new BinaryFormatter();
+                bf.Binder = new StringOnlyBinder();
+                saveData = bf.Deserialize(file) as String;
+                Global.m_SoundFlag = int.Parse(saveData);
+            }
         }
         catch (Exception ex)
         {
@@ -741,13 +743,14 @@ public class GameControllerScript : MonoBehaviour
         try
         {
             //ファイル（外部ストレージ）を開く
-            FileStream file = new FileStream(path3, FileMode.Open, FileAccess.Read);
-            String saveData = string.Empty;
-            BinaryFormatter bf = new BinaryFormatter();
-            bf.Binder = new StringOnlyBinder();
-            saveData = bf.Deserialize(file) as String;
-            Global.m_CouldPlayLevelNumMax = int.Parse(saveData);
-            file.Close();
+            using (FileStream file = new FileStream(path3, FileMode.Open, FileAccess.Read))
+            {
+                String saveData = string.Empty;
+                BinaryFormatter bf = new BinaryFormatter();
+                bf.Binder = new StringOnlyBinder();
+                saveData = bf.Deserialize(file) as String;
+                Global.m_CouldPlayLevelNumMax = int.Parse(saveData);
+            }
         }
         catch (Exception ex)
         {
@@ -760,30 +763,31 @@ public class GameControllerScript : MonoBehaviour
         try
         {
             //ファイル（外部ストレージ）を開く
-            FileStream file = new FileStream(path4, FileMode.Open, FileAccess.Read);
-            String saveData = string.Empty;
-            BinaryFormatter bf = new BinaryFormatter();
-            bf.Binder = new StringOnlyBinder();
-            saveData = bf.Deserialize(file) as String;
-            //文字分割
-            string[] stringParts = new string[100];
-            // If fewer than 100 parts are found, indexing throws, and the whole flag array is then
-            // refilled from the fallback.
-            stringParts = saveData.Split(',');
-            for (int i = 0; i < 100; i++)
+            using (FileStream file = new FileStream(path4, FileMode.Open, FileAccess.Read))
             {
-                int num = int.Parse(stringParts[i]);
-                // Any value other than 0 or 1 is stored as 0.
-                if (num == 0 || num == 1)
+                String saveData = string.Empty;
+                BinaryFormatter bf = new BinaryFormatter();
+                bf.Binder = new StringOnlyBinder();
+                saveData = bf.Deserialize(file) as String;
+                //文字分割
+                string[] stringParts = new string[100];
+                // If fewer than 100 parts are found, indexing throws, and the whole flag array is then
+                // refilled from the fallback.
+                stringParts = saveData.Split(',');
+                for (int i = 0; i < 100; i++)
                 {
-                    Global.m_ClearFlag[i] = num;
-                }
-                else
-                {
-                    Global.m_ClearFlag[i] = 0;
+                    int num = int.Parse(stringParts[i]);
+                    // Any value other than 0 or 1 is stored as 0.
+                    if (num == 0 || num == 1)
+                    {
+                        Global.m_ClearFlag[i] = num;
+                    }
+                    else
+                    {
+                        Global.m_ClearFlag[i] = 0;
+                    }
                 }
             }
-            file.Close();
         }
         catch (Exception ex)
         {

@@ -19,7 +19,7 @@ public class MoveBlockEmptyScript : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        m_Th += m_Omega * Time.fixedDeltaTime;
+        m_Th += m_Omega * Time.deltaTime;
         this.transform.rotation = Quaternion.Euler(0f, 0f, m_Th);
     }
 }

@@ -26,11 +26,11 @@ public class SelectLevelPanelScript : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Lets the preview run for 2 seconds of accumulated fixed steps, then freezes time once
+        // Lets the preview run for 2 seconds of game time, then freezes time once
         // until refreshTexts resets the timer.
         if (m_PauseFlag == 0)
         {
-            m_Time += Time.fixedDeltaTime;
+            m_Time += Time.deltaTime;
             if (m_Time > 2f)
             {
                 m_PauseFlag = 1;

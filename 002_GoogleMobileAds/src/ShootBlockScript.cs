@@ -400,7 +400,7 @@ public class ShootBlockScript : MonoBehaviour
 		}
 
 		MissileBlockScript.setMissileBlock(this.gameObject.transform.position.x, this.gameObject.transform.position.y, speed,
-			_shootTh, u_MissileSize, u_MissileLength, u_MissileShape, u_MissileColor, MissileType.ENEMY, u_MissileVanishFlag, u_PassThroughWallFlag);
+			_shootTh, u_MissileSize, u_MissileLength, u_MissileShape, u_MissileColor, m_MissileType, u_MissileVanishFlag, u_PassThroughWallFlag);
 	}
 
 	//ダメージを受けた時

@@ -9,6 +9,7 @@ namespace UnityEngine
     public static class Time
     {
         public static float fixedDeltaTime = 0.02f;
+        public static float deltaTime { get; internal set; }
         public static float maximumDeltaTime = 0.3333333f;
         public static float timeScale = 1f;
         public static float realtimeSinceStartup { get; internal set; }

@@ -12,10 +12,11 @@ namespace UnityEngine
     {
         public static IEnumerable<GameObject> world { get { return GameObject.s_World.ToArray(); } }
 
-        // One frame: Start for each enabled script not yet started, then, while time runs,
-        // FixedUpdate and one physics step, then Update.
+        // One frame, as long as one physics step and scaled by timeScale: Start for each enabled
+        // script not yet started, then, while time runs, FixedUpdate and one physics step, then Update.
         public static void runFrame()
         {
+            Time.deltaTime = Time.fixedDeltaTime * Time.timeScale;
             foreach (MonoBehaviour b in scripts())
             {
                 if (!b.m_Started && isRunning(b))
