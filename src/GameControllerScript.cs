@@ -774,7 +774,7 @@ public class GameControllerScript : MonoBehaviour
                 // If fewer than 100 parts are found, indexing throws, and the whole flag array is then
                 // refilled from the fallback.
                 stringParts = saveData.Split(',');
-                for (int i = 0; i < 100; i++)
+                for (int i = 0; i < Constants.m_LEVEL_NUM_MAX_FOR_HAIRETU; i++)
                 {
                     int num = int.Parse(stringParts[i]);
                     // Any value other than 0 or 1 is stored as 0.
@@ -803,7 +803,7 @@ public class GameControllerScript : MonoBehaviour
             //文字分割
             string[] stringParts = new string[100];
             stringParts = stringToSave.Split(',');
-            for (int i = 0; i < 100; i++)
+            for (int i = 0; i < Constants.m_LEVEL_NUM_MAX_FOR_HAIRETU; i++)
             {
                 int num = int.Parse(stringParts[i]);
                 if (num == 0 || num == 1)

@@ -30,12 +30,12 @@ public class Global : MonoBehaviour
     /// Fixed pool of 500 slots. Entries stay null until assigned, and any index must stay below
     /// 500.
     /// </summary>
-    public static GameObject[] m_MissileBlock = new GameObject[500];
+    public static GameObject[] m_MissileBlock = new GameObject[Constants.m_MISSILE_BLOCK_NUM_MAX];
 
     /// <summary>
     /// 110 slots, each null until filled.
     /// </summary>
-    public static GameObject[] m_Particle = new GameObject[110];
+    public static GameObject[] m_Particle = new GameObject[Constants.m_PARTICLE_NUM_MAX];
 
     public static float m_ScreenWidth;
     public static float m_ScreenHeight;
@@ -97,7 +97,7 @@ public class Global : MonoBehaviour
     /// <summary>
     /// 100 entries, all 0 at start. Any index used must stay within 0 to 99.
     /// </summary>
-    public static int[] m_ClearFlag = new int[100];
+    public static int[] m_ClearFlag = new int[Constants.m_LEVEL_NUM_MAX_FOR_HAIRETU];
     public static string m_ClearFlagKeyString = "ClearFlagString";
 
     public static float m_LastStateChangedTime=0;
@@ -112,8 +112,8 @@ public class Global : MonoBehaviour
     /// <summary>
     /// 40 sprites per shape. Indexes must stay within 0 to 39, and entries are null until set.
     /// </summary>
-    public static Sprite[] m_MissileSpriteSquare = new Sprite[40];
-    public static Sprite[] m_MissileSpriteBall = new Sprite[40];
+    public static Sprite[] m_MissileSpriteSquare = new Sprite[Constants.m_MISSILE_COLOR_NUM_MAX];
+    public static Sprite[] m_MissileSpriteBall = new Sprite[Constants.m_MISSILE_COLOR_NUM_MAX];
 
     public static GoogleMobileAds.Api.InterstitialAd m_InterstitialAd;
     public static GoogleMobileAds.Api.BannerView m_BannerAd;

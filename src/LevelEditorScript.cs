@@ -2,8 +2,8 @@ using UnityEngine;
 using System.IO;
 public class LevelEditorScript : MonoBehaviour
 {
-    private int[] m_LevelDataNum = new int[100];
-    private float[] m_LevelDataPosX = new float[100];
+    private int[] m_LevelDataNum = new int[Constants.m_LEVEL_NUM_MAX_FOR_HAIRETU];
+    private float[] m_LevelDataPosX = new float[Constants.m_LEVEL_NUM_MAX_FOR_HAIRETU];
     public LevelEditorScript()
     {
 
@@ -31,12 +31,12 @@ public class LevelEditorScript : MonoBehaviour
         // Slots with no matching object keep this huge x, so they sort after every object that was
         // found.
         float largePosX = 100000f;
-        for (int i = 0; i < 100; i++)
+        for (int i = 0; i < Constants.m_LEVEL_NUM_MAX_FOR_HAIRETU; i++)
         {
             m_LevelDataPosX[i] = largePosX;
             m_LevelDataNum[i] = i;
         }
-        for (int i = 0; i < 100; i++)
+        for (int i = 0; i < Constants.m_LEVEL_NUM_MAX_FOR_HAIRETU; i++)
         {
             string name = string.Format("LevelData{0:D3}", m_LevelDataNum[i]);
             GameObject obj = GameObject.Find(name);
@@ -48,9 +48,9 @@ public class LevelEditorScript : MonoBehaviour
         }
         // Exchange sort by x. The index is swapped along with its position, so each index keeps
         // its own x. Equal x values get no guaranteed order.
-        for (int i = 0; i < 100; i++)
+        for (int i = 0; i < Constants.m_LEVEL_NUM_MAX_FOR_HAIRETU; i++)
         {
-            for (int j = i + 1; j < 100; j++)
+            for (int j = i + 1; j < Constants.m_LEVEL_NUM_MAX_FOR_HAIRETU; j++)
             {
                 if (m_LevelDataPosX[i] > m_LevelDataPosX[j])
                 {
@@ -69,7 +69,7 @@ public class LevelEditorScript : MonoBehaviour
         }
 
         StreamWriter sw = new StreamWriter("../LevelDataJyunban.txt", false);
-        for (int i = 0; i < 100; i++)
+        for (int i = 0; i < Constants.m_LEVEL_NUM_MAX_FOR_HAIRETU; i++)
         {
             // Each line is the object index, then its 1-based rank, e.g. "7,//Level001" when
             // LevelData007 is leftmost.

@@ -62,8 +62,7 @@ public class MissileBlockScript : MonoBehaviour
 
 	public static void resetMissiles()
 	{
-		// The 500 here must match the pool size filled by instantiateAllMissileBlocks.
-		for(int i=0;i<500;i++)
+		for(int i=0;i<Constants.m_MISSILE_BLOCK_NUM_MAX;i++)
 		{
 			Global.m_MissileBlock[i].GetComponent<MissileBlockScript> ().m_Status = 0;
 			Global.m_MissileBlock[i].SetActive(false);
@@ -75,10 +74,10 @@ public class MissileBlockScript : MonoBehaviour
 	{
 		int i;
 		float all = 0.7f;
-		for(i=0;i<500;i++)
+		for(i=0;i<Constants.m_MISSILE_BLOCK_NUM_MAX;i++)
         {
             Global.m_MissileBlock[i] = GameObject.Instantiate(Global.m_MissileBlockPrefab);
-            Global.m_MissileBlock[i].transform.localScale = new Vector3(all*1.0f, all*1.0f, 1.0f);
+            Global.m_MissileBlock[i].transform.localScale = new Vector3(all*Constants.m_MISSILE_BLOCK_WIDTH, all*Constants.m_MISSILE_BLOCK_HEIGHT, 1.0f);
             Global.m_MissileBlock[i].GetComponent<SpriteRenderer>().sortingOrder = 10;
             Global.m_MissileBlock[i].SetActive(false);
 			Global.m_MissileBlock[i].GetComponent<MissileBlockScript> ().m_Status = 0;
@@ -90,7 +89,7 @@ public class MissileBlockScript : MonoBehaviour
 		Constants.BlockColor _missileColor, ShootBlockScript.MissileType _missileType, bool _vanishFlag, bool _passThroughFlag)
 	{
 		// Takes the first free slot. When all 500 are busy, the missile is silently not fired.
-		for(int i=0;i<500;i++)
+		for(int i=0;i<Constants.m_MISSILE_BLOCK_NUM_MAX;i++)
 		{
 			MissileBlockScript sc = Global.m_MissileBlock[i].GetComponent<MissileBlockScript>();
 			var sr = Global.m_MissileBlock[i].GetComponent<SpriteRenderer>();

@@ -33,11 +33,10 @@ public class ParticleScript : MonoBehaviour
     {
         int i;
         float all = 0.7f;
-        // The 110 here must match the bound searched in addParticle and resetParticles.
-        for (i = 0; i < 110; i++)
+        for (i = 0; i < Constants.m_PARTICLE_NUM_MAX; i++)
         {
             Global.m_Particle[i] = GameObject.Instantiate(Global.m_ParticlePrefab);
-			Global.m_Particle[i].transform.localScale = new Vector3(all*0.05f, all*0.05f, 1.0f);
+			Global.m_Particle[i].transform.localScale = new Vector3(all*Constants.m_PARTICLE_WIDTH, all*Constants.m_PARTICLE_HEIGHT, 1.0f);
             Global.m_Particle[i].GetComponent<SpriteRenderer>().sortingOrder = 20;
             Global.m_Particle[i].SetActive(false);
             Global.m_Particle[i].GetComponent<ParticleScript>().m_Status = 0;
@@ -53,7 +52,7 @@ public class ParticleScript : MonoBehaviour
 
 	public static void resetParticles()
 	{
-		for(int i=0;i<110;i++)
+		for(int i=0;i<Constants.m_PARTICLE_NUM_MAX;i++)
 		{
 			Global.m_Particle[i].GetComponent<ParticleScript> ().m_Status = 0;
 			Global.m_Particle[i].SetActive(false);
@@ -134,7 +133,7 @@ public class ParticleScript : MonoBehaviour
 	{
 		// Takes the first free slot. The burst helpers rely on an out-of-slots request doing
 		// nothing.
-		for(int i=0;i<110;i++)
+		for(int i=0;i<Constants.m_PARTICLE_NUM_MAX;i++)
 		{
 			if (Global.m_Particle [i].GetComponent<ParticleScript> ().m_Status == 0) {
                 Global.m_Particle[i].GetComponent<ParticleScript>().m_Status = 1;
