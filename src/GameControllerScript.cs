@@ -106,7 +106,7 @@ public class GameControllerScript : MonoBehaviour
 
         GameObject title = GameObject.Find("CommonObjects");
         // Activates the child literally named "1".
-        title.transform.Find("" + 1).gameObject.SetActive(true);
+        title.transform.Find("1").gameObject.SetActive(true);
 
         GameObject canvas = GameObject.Find("Canvas");
         // Every panel reference must be filled here, because hideAllPanelsInPlayScene dereferences
@@ -606,8 +606,7 @@ public class GameControllerScript : MonoBehaviour
             // The level index is mapped through m_LevelJyunban to a prefab number padded to three
             // digits. For example, 7 becomes "LevelData007".
             string str = string.Format("Prefabs/LevelData/LevelData{0:D3}", Constants.m_LevelJyunban[_levelNum]);
-            GameObject prefab = null;
-            prefab = (GameObject)Resources.Load(str);
+            GameObject prefab = (GameObject)Resources.Load(str);
             if (prefab != null)
             {
                 Global.m_LevelDataObject = Instantiate(prefab);
@@ -706,14 +705,13 @@ public class GameControllerScript : MonoBehaviour
             //ファイル（外部ストレージ）を開く
             using (FileStream file = new FileStream(path, FileMode.Open, FileAccess.Read))
             {
-                String saveData = string.Empty;
                 BinaryFormatter bf = new BinaryFormatter();
                 bf.Binder = new StringOnlyBinder();
-                saveData = bf.Deserialize(file) as String;
+                String saveData = bf.Deserialize(file) as String;
                 Global.m_LevelNum = int.Parse(saveData);
             }
         }
-        catch (Exception ex)
+        catch (Exception)
         {
             //ファイル（外部ストレージ）が開けない・読めない場合は
             //PlayerPrefs系で内部ストレージ（アプリだけが使える）の値を使う
@@ -726,14 +724,13 @@ public class GameControllerScript : MonoBehaviour
             //ファイル（外部ストレージ）を開く
             using (FileStream file = new FileStream(path2, FileMode.Open, FileAccess.Read))
             {
-                String saveData = string.Empty;
                 BinaryFormatter bf = new BinaryFormatter();
                 bf.Binder = new StringOnlyBinder();
-                saveData = bf.Deserialize(file) as String;
+                String saveData = bf.Deserialize(file) as String;
                 Global.m_SoundFlag = int.Parse(saveData);
             }
         }
-        catch (Exception ex)
+        catch (Exception)
         {
             Global.m_SoundFlag = PlayerPrefs.GetInt(Global.m_SoundFlagKeyString, 1);
         }
@@ -745,14 +742,13 @@ public class GameControllerScript : MonoBehaviour
             //ファイル（外部ストレージ）を開く
             using (FileStream file = new FileStream(path3, FileMode.Open, FileAccess.Read))
             {
-                String saveData = string.Empty;
                 BinaryFormatter bf = new BinaryFormatter();
                 bf.Binder = new StringOnlyBinder();
-                saveData = bf.Deserialize(file) as String;
+                String saveData = bf.Deserialize(file) as String;
                 Global.m_CouldPlayLevelNumMax = int.Parse(saveData);
             }
         }
-        catch (Exception ex)
+        catch (Exception)
         {
             Global.m_CouldPlayLevelNumMax = PlayerPrefs.GetInt(Global.m_CouldPlayLevelNumMaxKeyString, 0);
 
@@ -765,15 +761,13 @@ public class GameControllerScript : MonoBehaviour
             //ファイル（外部ストレージ）を開く
             using (FileStream file = new FileStream(path4, FileMode.Open, FileAccess.Read))
             {
-                String saveData = string.Empty;
                 BinaryFormatter bf = new BinaryFormatter();
                 bf.Binder = new StringOnlyBinder();
-                saveData = bf.Deserialize(file) as String;
+                String saveData = bf.Deserialize(file) as String;
                 //文字分割
-                string[] stringParts = new string[100];
                 // If fewer than 100 parts are found, indexing throws, and the whole flag array is then
                 // refilled from the fallback.
-                stringParts = saveData.Split(',');
+                string[] stringParts = saveData.Split(',');
                 for (int i = 0; i < Constants.m_LEVEL_NUM_MAX_FOR_HAIRETU; i++)
                 {
                     int num = int.Parse(stringParts[i]);
@@ -789,7 +783,7 @@ public class GameControllerScript : MonoBehaviour
                 }
             }
         }
-        catch (Exception ex)
+        catch (Exception)
         {
             // The default fallback string is 100 zeros, so the parse below always finds 100 parts
             // when PlayerPrefs has no entry.
@@ -801,8 +795,7 @@ public class GameControllerScript : MonoBehaviour
             v1 += "0";
             string stringToSave = PlayerPrefs.GetString(Global.m_ClearFlagKeyString, v1);
             //文字分割
-            string[] stringParts = new string[100];
-            stringParts = stringToSave.Split(',');
+            string[] stringParts = stringToSave.Split(',');
             for (int i = 0; i < Constants.m_LEVEL_NUM_MAX_FOR_HAIRETU; i++)
             {
                 int num = int.Parse(stringParts[i]);

@@ -73,16 +73,11 @@ public class PlaneScript : MonoBehaviour
         Vector3 pos = (_startPos + _endPos) / 2f;
         Global.m_PlaneColliderString.transform.position = pos;
         {
-            float th;
             Vector3 vec = _endPos - _startPos;
             // Vector3.Angle is unsigned (0..180), so the turn direction comes from the sign of
             // vec.y below.
-            th = Vector3.Angle(new Vector3(1f, 0f, 0f), vec);
-            if (vec.y < 0f)
-            {
-                th = th;
-            }
-            else
+            float th = Vector3.Angle(new Vector3(1f, 0f, 0f), vec);
+            if (vec.y >= 0f)
             {
                 th = -th;
             }

@@ -202,12 +202,12 @@ public class ShootBlockScript : MonoBehaviour
 			if (u_ExcludeLastFlag == true) {
 				// Leaving out the last shot keeps both ends of a full circle from landing on the
 				// same angle. 360° with 4 shots gives a 90° step.
-				m_DthAtOnce = u_KakudoAtOnce / (float)u_ShootNumAtOnce;
+				m_DthAtOnce = u_KakudoAtOnce / u_ShootNumAtOnce;
 			}
 			else
 			{
 				// Both ends of the range are hit. 90° with 3 shots gives a 45° step.
-				m_DthAtOnce = u_KakudoAtOnce / (float)(u_ShootNumAtOnce - 1);
+				m_DthAtOnce = u_KakudoAtOnce / (u_ShootNumAtOnce - 1);
 			}
 
 		}
@@ -262,7 +262,7 @@ public class ShootBlockScript : MonoBehaviour
 					float th = m_ShootTh - u_KakudoAtOnce / 2.0f;
 					for(i=0;i<u_ShootNumAtOnce;i++)
 					{
-						shoot(th + (float)i * m_DthAtOnce);
+						shoot(th + i * m_DthAtOnce);
 					}
 				}
 
@@ -336,7 +336,7 @@ public class ShootBlockScript : MonoBehaviour
 						// Int Random.Range excludes the maximum and truncates the range, so 10
 						// gives -5..4. Abs keeps the current direction: delta 2 with jitter -5
 						// still moves 3 that way.
-						sc = m_ShootTh + Mathf.Abs (u_OnOffDeltaTh + (float)Random.Range (-(int)(u_OnOffShootThRandomRange/2), (int)(u_OnOffShootThRandomRange/2)));
+						sc = m_ShootTh + Mathf.Abs (u_OnOffDeltaTh + Random.Range (-(int)(u_OnOffShootThRandomRange/2), (int)(u_OnOffShootThRandomRange/2)));
 					}
 
 
@@ -356,7 +356,7 @@ public class ShootBlockScript : MonoBehaviour
 					//ランダムがつく場合
 					else
 					{
-						sc = m_ShootTh - Mathf.Abs (u_OnOffDeltaTh + (float)Random.Range (-(int)(u_OnOffShootThRandomRange/2), (int)(u_OnOffShootThRandomRange/2)));
+						sc = m_ShootTh - Mathf.Abs (u_OnOffDeltaTh + Random.Range (-(int)(u_OnOffShootThRandomRange/2), (int)(u_OnOffShootThRandomRange/2)));
 					}
 
 
@@ -374,7 +374,7 @@ public class ShootBlockScript : MonoBehaviour
 			else
 			{
 				// The same int jitter applies here. A range below 2 gives 0.
-				m_ShootTh += u_OnOffDeltaTh + (float)Random.Range(-(int)(u_OnOffShootThRandomRange/2), (int)(u_OnOffShootThRandomRange/2));
+				m_ShootTh += u_OnOffDeltaTh + Random.Range(-(int)(u_OnOffShootThRandomRange/2), (int)(u_OnOffShootThRandomRange/2));
 			}
 
 		}
