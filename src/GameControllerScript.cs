@@ -104,9 +104,9 @@ public class GameControllerScript : MonoBehaviour
         // are in place before any menu reads them.
         loadGameData();
 
-        GameObject title = GameObject.Find("CommonObjects");
+        GameObject commonObjects = GameObject.Find("CommonObjects");
         // Activates the child literally named "1".
-        title.transform.Find("1").gameObject.SetActive(true);
+        commonObjects.transform.Find("1").gameObject.SetActive(true);
 
         GameObject canvas = GameObject.Find("Canvas");
         // Every panel reference must be filled here, because hideAllPanelsInPlayScene dereferences
@@ -787,15 +787,15 @@ public class GameControllerScript : MonoBehaviour
         {
             // The default fallback string is 100 zeros, so the parse below always finds 100 parts
             // when PlayerPrefs has no entry.
-            string v1 = string.Empty;
+            string defaultFlags = string.Empty;
             for (int i = 0; i < 99; i++)
             {
-                v1 += "0,";
+                defaultFlags += "0,";
             }
-            v1 += "0";
-            string stringToSave = PlayerPrefs.GetString(Global.m_ClearFlagKeyString, v1);
+            defaultFlags += "0";
+            string savedFlags = PlayerPrefs.GetString(Global.m_ClearFlagKeyString, defaultFlags);
             //文字分割
-            string[] stringParts = stringToSave.Split(',');
+            string[] stringParts = savedFlags.Split(',');
             for (int i = 0; i < Constants.m_LEVEL_NUM_MAX_FOR_HAIRETU; i++)
             {
                 int num = int.Parse(stringParts[i]);
@@ -814,21 +814,21 @@ public class GameControllerScript : MonoBehaviour
     public static void newBannerAd()
     {
         //AdMobで発行された広告ユニットID
-        string AdMobApplicationId = "XXXXXX";
+        string adUnitId;
         // m_AndroidFlag is set to 1 in Start before this runs, so the Android unit ID is used.
         if (Global.m_AndroidFlag == 1)
         {
             //android
-            AdMobApplicationId = "YOUR_ANDROID_BANNER_AD_UNIT_ID";
+            adUnitId = "YOUR_ANDROID_BANNER_AD_UNIT_ID";
         }
         else
         {
             //iPhone
-            AdMobApplicationId = "YOUR_IOS_BANNER_AD_UNIT_ID";
+            adUnitId = "YOUR_IOS_BANNER_AD_UNIT_ID";
         }
 
         // アドサイズは求めるサイズで
-        Global.m_BannerAd = new BannerView(AdMobApplicationId, AdSize.MediumRectangle, AdPosition.Center);
+        Global.m_BannerAd = new BannerView(adUnitId, AdSize.MediumRectangle, AdPosition.Center);
 
         // The banner is hidden as soon as it is created and appears only when a state change shows
         // it.
@@ -873,20 +873,20 @@ public class GameControllerScript : MonoBehaviour
     public static void newBannerAd2()
     {
         //AdMobで発行された広告ユニットID
-        string AdMobApplicationId = "XXXXXX";
+        string adUnitId;
         if (Global.m_AndroidFlag == 1)
         {
             //android
-            AdMobApplicationId = "YOUR_ANDROID_BANNER2_AD_UNIT_ID";
+            adUnitId = "YOUR_ANDROID_BANNER2_AD_UNIT_ID";
         }
         else
         {
             //iPhone
-            AdMobApplicationId = "YOUR_IOS_BANNER2_AD_UNIT_ID";
+            adUnitId = "YOUR_IOS_BANNER2_AD_UNIT_ID";
         }
 
         //求めるサイズで
-        Global.m_BannerAd2 = new BannerView(AdMobApplicationId, AdSize.SmartBanner, AdPosition.Top);
+        Global.m_BannerAd2 = new BannerView(adUnitId, AdSize.SmartBanner, AdPosition.Top);
         Global.m_BannerAd2.Hide();
         //イベントハンドリング
         // Called when an ad request has successfully loaded.
@@ -929,19 +929,19 @@ public class GameControllerScript : MonoBehaviour
     {
 
         //AdMobで発行された広告ユニットID
-        string AdMobApplicationId = "XXXXXX";
+        string adUnitId;
         if (Global.m_AndroidFlag == 1)
         {
             //android
-            AdMobApplicationId = "YOUR_ANDROID_INTERSTITIAL_AD_UNIT_ID";
+            adUnitId = "YOUR_ANDROID_INTERSTITIAL_AD_UNIT_ID";
         }
         else
         {
             //iPhone
-            AdMobApplicationId = "YOUR_IOS_INTERSTITIAL_AD_UNIT_ID";
+            adUnitId = "YOUR_IOS_INTERSTITIAL_AD_UNIT_ID";
         }
 
-        Global.m_InterstitialAd = new InterstitialAd(AdMobApplicationId);
+        Global.m_InterstitialAd = new InterstitialAd(adUnitId);
         // Called when the ad is closed.
         Global.m_InterstitialAd.OnAdClosed += HandleInterstitialClosed;
         Global.m_InterstitialAd.OnAdLoaded += HandleInterstitialLoaded;
@@ -1001,19 +1001,19 @@ public class GameControllerScript : MonoBehaviour
     {
 
         //AdMobで発行された広告ユニットID
-        string AdMobApplicationId = "XXXXXX";
+        string adUnitId;
         if (Global.m_AndroidFlag == 1)
         {
             //android
-            AdMobApplicationId = "YOUR_ANDROID_REWARD_INTERSTITIAL_AD_UNIT_ID";
+            adUnitId = "YOUR_ANDROID_REWARD_INTERSTITIAL_AD_UNIT_ID";
         }
         else
         {
             //iPhone
-            AdMobApplicationId = "YOUR_IOS_REWARD_INTERSTITIAL_AD_UNIT_ID";
+            adUnitId = "YOUR_IOS_REWARD_INTERSTITIAL_AD_UNIT_ID";
         }
 
-        Global.m_RewardInterstitialAd = new InterstitialAd(AdMobApplicationId);
+        Global.m_RewardInterstitialAd = new InterstitialAd(adUnitId);
         // Called when the ad is closed.
         Global.m_RewardInterstitialAd.OnAdClosed += HandleRewardInterstitialClosed;
         Global.m_RewardInterstitialAd.OnAdLoaded += HandleRewardInterstitialLoaded;

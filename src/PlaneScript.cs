@@ -114,12 +114,12 @@ public class PlaneScript : MonoBehaviour
     /// </summary>
     public void shoot()
     {
-        float length = 100f;
+        float speed = 100f;
         float th = this.gameObject.transform.rotation.eulerAngles.z + 90;
-        float columns = 1f;
-        float rows = 1f;
+        float size = 1f;
+        float length = 1f;
         ShootBlockScript.MissileShape shape = ShootBlockScript.MissileShape.SQUARE;
         Constants.BlockColor color = Constants.BlockColor.ORANGE;
-        MissileBlockScript.setMissileBlock(this.gameObject.transform.position.x, this.gameObject.transform.position.y, length, th, columns, rows, shape, color, ShootBlockScript.MissileType.PLAYER, true, false);
+        MissileBlockScript.setMissileBlock(this.gameObject.transform.position.x, this.gameObject.transform.position.y, speed, th, size, length, shape, color, ShootBlockScript.MissileType.PLAYER, true, false);
     }
 }
