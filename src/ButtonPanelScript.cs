@@ -50,9 +50,7 @@ public class ButtonPanelScript : MonoBehaviour
     }
     public void pushPauseButton()
     {
-        {
-            GameControllerScript.setCurrentGameState(Constants.GameState.PAUSE);
-        }
+        GameControllerScript.setCurrentGameState(Constants.GameState.PAUSE);
     }
     /// <summary>
     /// Toggles between 1 and 0, swaps the two icons and saves the setting at once, so a mute
